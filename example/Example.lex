@@ -1,0 +1,5 @@
+%%
+%class ExampleLexer
+%include Macros.lex
+%%
+{DIGIT}+ { return 1; }
