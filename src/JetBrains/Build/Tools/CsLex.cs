@@ -29,10 +29,10 @@ namespace JetBrains.Build.Tools
       try
       {
         if (string.IsNullOrEmpty(InputFile))
-          throw new InvalidOperationException($"The input file must be specified.");
+          throw new InvalidOperationException("The input file must be specified.");
 
         if (string.IsNullOrEmpty(OutputFile))
-          throw new InvalidOperationException($"The output file must be specified.");
+          throw new InvalidOperationException("The output file must be specified.");
 
         var addedDependencies = new List<string>();
         // Gen reports each file the specification depends on through this callback, which collects
