@@ -22,14 +22,13 @@ namespace LansaTia.ReSharper.CsLex
         .AsParallel ()
         .WithDegreeOfParallelism (Environment.ProcessorCount * 2)
         .ForAll (meta =>
-          GeneralUtil.WithDispose<Gen> (
+          GeneralUtil.WithDispose (
             new Gen (meta["FullPath"], meta["OutputFile"], dependencies.Enqueue),
             gen => { gen.generate (); }));
 
       // Runs only after ForAll has finished, so every enqueued dependency is included.
       paramout.AddRange (dependencies
-        .Select (dep => new Dictionary<string, string> { { "Identity", dep } })
-        .ToArray ());
+        .Select (dep => new Dictionary<string, string> { { "Identity", dep } }));
     }
   }
 }
